@@ -19,30 +19,27 @@ public class GameManager
 	// The last volume above 0.001 is kept, so a tap on a muted button restores it.
 	public float musicVolume {
 		get { return PlayerPrefs.GetFloat ("musicVolume", 1f); }
-		set {
-			PlayerPrefs.SetFloat ("musicVolume", value);
-			if (value > 0.001f)
-				musicVolumeLast = value;
-		}
+		set { VolumeSet ("music", value); }
 	}
 
 	public float soundVolume {
 		get { return PlayerPrefs.GetFloat ("soundVolume", 1f); }
-		set {
-			PlayerPrefs.SetFloat ("soundVolume", value);
-			if (value > 0.001f)
-				soundVolumeLast = value;
-		}
+		set { VolumeSet ("sound", value); }
+	}
+
+	void VolumeSet (string name, float value)
+	{
+		PlayerPrefs.SetFloat (name + "Volume", value);
+		if (value > 0.001f)
+			PlayerPrefs.SetFloat (name + "VolumeLast", value);
 	}
 
 	public float musicVolumeLast {
 		get { return PlayerPrefs.GetFloat ("musicVolumeLast", 1f); }
-		set { PlayerPrefs.SetFloat ("musicVolumeLast", value); }
 	}
 
 	public float soundVolumeLast {
 		get { return PlayerPrefs.GetFloat ("soundVolumeLast", 1f); }
-		set { PlayerPrefs.SetFloat ("soundVolumeLast", value); }
 	}
 
 	/// <summary>
