@@ -77,7 +77,7 @@ namespace UnityEngine
 		internal static void Contacts()
 		{
 			List<BoxCollider> boxes = Boxes();
-			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			List<(Collider, Collider)> now = new List<(Collider, Collider)>();
 			Vector3[] min = new Vector3[boxes.Count], max = new Vector3[boxes.Count];
 			for (int i = 0; i < boxes.Count; i++)
 				boxes[i].Bounds(out min[i], out max[i]);
@@ -93,7 +93,7 @@ namespace UnityEngine
 					foreach (Component c in b.gameObject.components.ToArray())
 						Engine.Send(c, "OnTriggerEnter", a);
 				}
-			Engine.touching = now;
+			Engine.touching = new HashSet<(Collider, Collider)>(now);
 		}
 	}
 }

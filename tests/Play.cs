@@ -30,6 +30,15 @@ public abstract class Play
 		return output.ToString();
 	}
 
+	/// <summary>Runs frame by frame until done, for at most that long; returns what was printed.</summary>
+	protected static string RunUntil(System.Func<bool> done, float seconds)
+	{
+		string output = "";
+		for (int i = 0; i < seconds * 50 && !done(); i++)
+			output += Run("wait 0.02");
+		return output;
+	}
+
 	protected static GameManager Manager { get { return MyApplication.instance.gameManager; } }
 
 	protected static T Find<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }

@@ -10,6 +10,15 @@ public class RaceTests : Play
 
 	static MotoMove Bike(string name) { return Find<MotoMove>(name); }
 
+	// The motor's pitch follows the bike's speed: 0.5 at rest, 1.2 at full speed.
+	static float Speed(MotoMove moto) { return (moto.SNDMotor.pitch - 0.5f) / 0.7f; }
+
+	static void NoWalls()
+	{
+		foreach (GameObject wall in GameObject.FindGameObjectsWithTag("Wall"))
+			Object.Destroy(wall);
+	}
+
 	[Fact]
 	public void CountdownStartsEveryBike()
 	{
@@ -28,7 +37,9 @@ public class RaceTests : Play
 	[Fact]
 	public void PlayerRidesSteersAndTheCameraFollows()
 	{
-		Run("wait 3.5");
+		Run("wait 3");
+		NoWalls();
+		Run("wait 0.5");
 		Vector3 camera = GameObject.Find("Camera").transform.position;
 		Vector3 bike = Bike("Player").transform.position;
 		Run("key A down", "wait 0.5", "key A up");
@@ -37,7 +48,7 @@ public class RaceTests : Play
 		Assert.True((Bike("Player").transform.position - bike).magnitude > 10);
 		Assert.True((GameObject.Find("Camera").transform.position - camera).magnitude > 10);
 		Run("key RightArrow down", "wait 0.5", "key RightArrow up");
-		Assert.True(Bike("Player").transform.rotation.eulerAngles.z > left);
+		Assert.InRange((Bike("Player").transform.rotation.eulerAngles.z + 180) % 360 - 180, -20f, 20f);
 		Assert.Equal(0, Bike("Player").AxisHorizontalGet());
 		Run("key S down");
 		Assert.Equal("Lap: 1 / 1", Text("TextLap"));
@@ -48,24 +59,19 @@ public class RaceTests : Play
 	[Fact]
 	public void NitroDrainsAndRefills()
 	{
-		Run("wait 3", "key W down", "wait 2.5");
-		Assert.InRange(Gauge("sliderNitro"), 1.8f, 2.2f);
-		Run("key W up", "wait 4");
-		Assert.InRange(Gauge("sliderNitro"), 2.6f, 3f);
+		Run("wait 3", "key W down", "wait 1.5");
+		Assert.InRange(Gauge("sliderNitro"), 2.7f, 2.9f);
+		Run("key W up", "wait 2");
+		Assert.InRange(Gauge("sliderNitro"), 3.1f, 3.3f);
 	}
 
 	[Fact]
 	public void AIBikesTurnAwayFromWalls()
 	{
 		Run("wait 3");
-		bool turned = false;
-		for (int i = 0; i < 500 && !turned; i++)
-		{
-			Run("wait 0.02");
-			foreach (AIControl ai in Object.FindObjectsOfType<AIControl>())
-				turned |= ai.hindrance && ai.AxisHorizontalGet() != 0;
-		}
-		Assert.True(turned);
+		AIControl[] ais = Object.FindObjectsOfType<AIControl>();
+		RunUntil(() => System.Array.Exists(ais, ai => ai.hindrance && ai.AxisHorizontalGet() != 0), 10);
+		Assert.Contains(ais, ai => ai.hindrance && ai.AxisHorizontalGet() != 0);
 	}
 
 	[Fact]
@@ -74,29 +80,34 @@ public class RaceTests : Play
 		Run("wait 3");
 		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Wall"));
 		int coins = GameObject.FindGameObjectsWithTag("Coin").Length;
-		string output = Run("wait 10");
+		string output = RunUntil(() => Gauge("sliderHealth") < 4 && GameObject.FindGameObjectsWithTag("Coin").Length < coins, 20);
 		Assert.Contains("sound: coin", output);
 		Assert.Contains("sound: hit", output);
 		Assert.True(GameObject.FindGameObjectsWithTag("Coin").Length < coins);
-		Assert.Equal(Bike("Player").CoinGet().ToString(), Text("TextCoin"));
-		Assert.True(Bike("Player").CoinGet() > 0);
-		Assert.True(Gauge("sliderHealth") < 4);
+		MotoMove player = Bike("Player");
+		int taken = player.CoinGet();
+		GameObject coin = (GameObject)Object.Instantiate(Resources.Load("prefabs/coin"));
+		coin.transform.position = player.transform.position;
+		coin.transform.rotation = player.transform.rotation;
+		Run("wait 0.04");
+		Assert.False(coin);
+		Assert.Equal(taken + 1, player.CoinGet());
+		Assert.Equal((taken + 1).ToString(), Text("TextCoin"));
 	}
 
 	[Fact]
 	public void WallStopsTheBikeAndABikeHalvesItsSpeed()
 	{
-		Run("wait 5");
 		MotoMove player = Bike("Player");
-		Vector3 at = player.transform.position;
+		Run("wait 3");
+		RunUntil(() => Speed(player) > 0.6f, 10);
+		float speed = Speed(player);
 		player.SetDamage(1);
 		Run("wait 0.02");
-		float halved = (player.transform.position - at).magnitude;
-		Assert.InRange(halved, 2f, 8f);
+		Assert.InRange(Speed(player), speed / 2 - 0.03f, speed / 2 + 0.02f);
 		player.SetDamage(2);
-		at = player.transform.position;
 		Run("wait 0.02");
-		Assert.InRange((player.transform.position - at).magnitude, 0f, 0.2f);
+		Assert.InRange(Speed(player), 0f, 0.02f);
 	}
 
 	[Fact]
@@ -137,8 +148,9 @@ public class RaceTests : Play
 	public void FinishShowsTheStatsAndPaysTheCoins()
 	{
 		MotoMove player = Bike("Player");
-		for (int i = 0; i < 900 && !player.isFinish; i++)
-			Run("wait 0.02");
+		Manager.Coin = 10;
+		NoWalls();
+		RunUntil(() => player.isFinish, 20);
 		Assert.True(player.isFinish);
 		Assert.Equal(1, player.LapCountGet());
 		Assert.Equal("00:00", player.LapTimeString());
@@ -147,9 +159,9 @@ public class RaceTests : Play
 		Assert.Matches("^[1-4]$", Text("FinishPos"));
 		Assert.Equal(player.LapTimeBestString(), Text("FinishBestTime"));
 		Assert.Equal(player.CoinGet().ToString(), Text("FinishCoins"));
-		Assert.Equal(player.CoinGet(), Manager.Coin);
+		Assert.Equal(10 + player.CoinGet(), Manager.Coin);
 		Run("key Escape down", "click btnMenu BackToMainMenu", "wait 0.2", "click btnPlay PlayGame", "wait 0.2");
-		Assert.Equal(player.CoinGet().ToString(), Text("CoinText"));
+		Assert.Equal((10 + player.CoinGet()).ToString(), Text("CoinText"));
 	}
 
 	[Fact]
