@@ -36,6 +36,7 @@ public static class Program
 		string[] w = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
 		try
 		{
+			int frames = 1;
 			if (w.Length == 0)
 				return;
 			else if (w[0] == "click")
@@ -44,9 +45,16 @@ public static class Program
 				Input.Press(System.Enum.Parse<KeyCode>(w[1]), w[2] == "down");
 			else if (w[0] == "tilt")
 				Input.acceleration = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), 0, 0);
+			else if (w[0] == "wait")
+				frames = (int)System.Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) * 50);
 			else if (w[0] == "show")
+			{
 				Show();
-			for (int i = w[0] == "wait" ? (int)System.Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) * 50) : w[0] == "show" ? 0 : 1; i > 0 && !Engine.quit; i--)
+				frames = 0;
+			}
+			else
+				throw new System.ArgumentException("unknown command " + w[0]);
+			for (; frames > 0 && !Engine.quit; frames--)
 				Engine.Frame();
 		}
 		catch (System.Exception e)
