@@ -53,17 +53,13 @@ namespace UnityEngine
 				float enter = float.MinValue, leave = float.MaxValue;
 				for (int i = 0; i < 3; i++)
 				{
-					float o = i == 0 ? origin.x : i == 1 ? origin.y : origin.z;
-					float v = i == 0 ? d.x : i == 1 ? d.y : d.z;
-					float lo = i == 0 ? min.x : i == 1 ? min.y : min.z;
-					float hi = i == 0 ? max.x : i == 1 ? max.y : max.z;
-					if (System.Math.Abs(v) < 1e-9f)
+					if (System.Math.Abs(d[i]) < 1e-9f)
 					{
-						if (o < lo || o > hi)
+						if (origin[i] < min[i] || origin[i] > max[i])
 							leave = float.MinValue;
 						continue;
 					}
-					float t1 = (lo - o) / v, t2 = (hi - o) / v;
+					float t1 = (min[i] - origin[i]) / d[i], t2 = (max[i] - origin[i]) / d[i];
 					enter = System.Math.Max(enter, System.Math.Min(t1, t2));
 					leave = System.Math.Min(leave, System.Math.Max(t1, t2));
 				}

@@ -4,6 +4,11 @@ using Xunit;
 
 public class PauseTests : Play
 {
+	static bool Particles(string bike)
+	{
+		return Find<MotoMove>(bike).GOMoto.transform.FindChild("Meshs").FindChild("Particle_System").gameObject.activeSelf;
+	}
+
 	[Fact]
 	public void PauseStopsTheRaceAndHidesTheControls()
 	{
@@ -56,7 +61,7 @@ public class PauseTests : Play
 			Assert.Equal("off", Find<UnityEngine.UI.Button>(click.Split(' ')[0]).image.sprite.name);
 		}
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
-		Assert.False(Find<MotoMove>("AI2").GOMoto.transform.FindChild("Meshs").FindChild("Particle_System").gameObject.activeSelf);
+		Assert.False(Particles("AI2"));
 		Run("click BtnQuality QClick");
 		Assert.Equal(2, QualitySettings.GetQualityLevel());
 		Assert.True(Manager.EffectValueGet("QualityLevel"));
@@ -65,6 +70,6 @@ public class PauseTests : Play
 		Run("wait 0.1");
 		Game game = Find<Game>("Camera");
 		Assert.False(game.VACA.enabled || game.CCC.enabled || game.B.enabled || game.CMB.enabled);
-		Assert.False(Find<MotoMove>("Player").GOMoto.transform.FindChild("Meshs").FindChild("Particle_System").gameObject.activeSelf);
+		Assert.False(Particles("Player"));
 	}
 }

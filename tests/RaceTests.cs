@@ -168,9 +168,10 @@ public class RaceTests : Play
 	public void TimeShowsMinutesOnlyPastOne()
 	{
 		MotoMove player = Bike("Player");
-		typeof(MotoMove).GetField("Laptime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(player, 125.37f);
+		System.Reflection.FieldInfo laptime = typeof(MotoMove).GetField("Laptime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		laptime.SetValue(player, 125.37f);
 		Assert.Equal("2:05:37", player.LapTimeString());
-		typeof(MotoMove).GetField("Laptime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(player, 9.5f);
+		laptime.SetValue(player, 9.5f);
 		Assert.Equal("09:50", player.LapTimeString());
 	}
 
