@@ -90,7 +90,7 @@ public class MotoMove : MonoBehaviour
 
 		Laptime = 0f;	
 		// Starts at float.MaxValue so the first completed lap always becomes the best; if no lap
-		// is completed, the best-time string is built from this huge value.
+		// is completed, the best-time string shows the current lap time instead.
 		LaptimeBest = float.MaxValue;
 		
 		BeziePointCount = 0;
@@ -345,7 +345,7 @@ public class MotoMove : MonoBehaviour
 
 	public string LapTimeBestString ()
 	{
-		return TimeToString (LaptimeBest);
+		return TimeToString (LaptimeBest == float.MaxValue ? Laptime : LaptimeBest);
 	}
 
 	string TimeToString (float needTime)
@@ -375,8 +375,9 @@ public class MotoMove : MonoBehaviour
 	public int BeziePointCountGet ()
 	{
 		// Progress score for ranking: waypoint index plus laps times the waypoint count. It is
-		// only comparable between bikes on the same track.
-		return BeziePointCount + LapCount * BeziePointCountMax;
+		// only comparable between bikes on the same track. A finished bike's lap count is clamped
+		// and its waypoint index reset, so the finish counts one more lap.
+		return BeziePointCount + (isFinish ? LapCount + 1 : LapCount) * BeziePointCountMax;
 	}
 
 	public int ColorGet ()

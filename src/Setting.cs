@@ -18,6 +18,7 @@ public class Setting : MonoBehaviour
 		MyMusic.volume=MyApplication.instance.gameManager.musicVolume;
 		MySound.volume=MyApplication.instance.gameManager.soundVolume;
 		btnMusicSetImg();
+		btnSoundSetImg();
 	
 	}
 	
@@ -29,10 +30,6 @@ public class Setting : MonoBehaviour
 		i=(MyMusic.volume<=0.001f)?MyApplication.instance.gameManager.musicVolumeLast:0;
 		MyApplication.instance.gameManager.musicVolume=i;
 		MyMusic.volume=i;
-		
-		i=(MySound.volume<=0.001f)?MyApplication.instance.gameManager.soundVolumeLast:0;
-		MyApplication.instance.gameManager.soundVolume=i;
-		MySound.volume=i;
 		
 		
 		btnMusicSetImg();

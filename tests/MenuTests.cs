@@ -33,6 +33,7 @@ public class MenuTests : Play
 		Run("wait 0.02", "click btnMusic btnMusicClick");
 		Assert.Equal(0, MyMusic.volume);
 		Assert.Equal(0, Manager.musicVolume);
+		Assert.Equal(1, MySound.volume);
 		Assert.Equal("music_off", Find<UnityEngine.UI.Button>("btnMusic").image.sprite.name);
 		Run("click btnMusic btnMusicClick", "click btnSound btnSoundClick");
 		Assert.Equal(1, MyMusic.volume);
@@ -60,7 +61,7 @@ public class MenuTests : Play
 	[Fact]
 	public void StoredValuesOutlastARestart()
 	{
-		Run("click btnMusic btnMusicClick", "click btnPlay PlayGame", "wait 0.2", "click btnNext TexColorAdd");
+		Run("click btnMusic btnMusicClick", "click btnSound btnSoundClick", "click btnPlay PlayGame", "wait 0.2", "click btnNext TexColorAdd");
 		Manager.Coin = 42;
 		Manager.ColorCostSet(2, 0);
 		Manager.EffectValueSet("Bloom", false);
@@ -68,6 +69,7 @@ public class MenuTests : Play
 		Program.Start(false);
 		Run("wait 0.02");
 		Assert.Equal("music_off", Find<UnityEngine.UI.Button>("btnMusic").image.sprite.name);
+		Assert.Equal("sound_off", Find<UnityEngine.UI.Button>("btnSound").image.sprite.name);
 		Run("click btnPlay PlayGame", "wait 0.2");
 		Assert.Equal("100", Text("PlayBtnText"));
 		Assert.Equal("42", Text("CoinText"));

@@ -159,6 +159,9 @@ public class RaceTests : Play
 		Assert.Matches("^[1-4]$", Text("FinishPos"));
 		Assert.Equal(player.LapTimeBestString(), Text("FinishBestTime"));
 		Assert.Equal(player.CoinGet().ToString(), Text("FinishCoins"));
+		foreach (MotoMove moto in Object.FindObjectsOfType<MotoMove>())
+			if (!moto.isFinish)
+				Assert.True(player.PosGet() < moto.PosGet());
 		Assert.Equal(10 + player.CoinGet(), Manager.Coin);
 		Run("key Escape down", "click btnMenu BackToMainMenu", "wait 0.2", "click btnPlay PlayGame", "wait 0.2");
 		Assert.Equal((10 + player.CoinGet()).ToString(), Text("CoinText"));
