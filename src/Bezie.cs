@@ -66,13 +66,13 @@ public class Bezie : MonoBehaviour
 			}
 			else
 			{
-				GameObject GOwall= Instantiate( Resources.Load( "prefabs/coin" ) ) as GameObject;
+				GameObject GOcoin= Instantiate( Resources.Load( "prefabs/coin" ) ) as GameObject;
 				// Coin z angle drifts by r each point from a random start, so each coin run curves
 				// around the track.
 				step+=r;
-				GOwall.transform.parent= TargetPoints[i];
-				GOwall.transform.localPosition= Vector3.zero;
-				GOwall.transform.localRotation= Quaternion.Euler( 0,0,step );
+				GOcoin.transform.parent= TargetPoints[i];
+				GOcoin.transform.localPosition= Vector3.zero;
+				GOcoin.transform.localRotation= Quaternion.Euler( 0,0,step );
 			}
 
 		}
