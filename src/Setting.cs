@@ -24,12 +24,12 @@ public class Setting : MonoBehaviour
 	
 	public void btnMusicClick()
 	{
-		float i;
+		float volume;
 		// A volume at or below 0.001 counts as off, so a click on a muted channel restores the
 		// last volume and any other click mutes it.
-		i=(MyMusic.volume<=0.001f)?MyApplication.instance.gameManager.musicVolumeLast:0;
-		MyApplication.instance.gameManager.musicVolume=i;
-		MyMusic.volume=i;
+		volume=(MyMusic.volume<=0.001f)?MyApplication.instance.gameManager.musicVolumeLast:0;
+		MyApplication.instance.gameManager.musicVolume=volume;
+		MyMusic.volume=volume;
 		
 		
 		btnMusicSetImg();
@@ -37,10 +37,10 @@ public class Setting : MonoBehaviour
 	}
 	public void btnSoundClick()
 	{
-		float i;
-		i=(MySound.volume<=0.001f)?MyApplication.instance.gameManager.soundVolumeLast:0;
-		MyApplication.instance.gameManager.soundVolume=i;
-		MySound.volume=i;
+		float volume;
+		volume=(MySound.volume<=0.001f)?MyApplication.instance.gameManager.soundVolumeLast:0;
+		MyApplication.instance.gameManager.soundVolume=volume;
+		MySound.volume=volume;
 		
 		btnSoundSetImg();
 	}
