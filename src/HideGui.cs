@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 public class HideGui : MonoBehaviour {
 
-	static GameObject[] Tmp;
 	static List<GameObject> HideList;
 
 	public static void Gui_hide()
@@ -12,9 +11,7 @@ public class HideGui : MonoBehaviour {
 		// Only objects this call hid are recorded, so Gui_show leaves already hidden ones off.
 		HideList= new List<GameObject>();
 
-		Tmp = GameObject.FindGameObjectsWithTag ("Control_UI");
-
-		foreach (GameObject it in Tmp)
+		foreach (GameObject it in GameObject.FindGameObjectsWithTag ("Control_UI"))
 		{ 
 			if(it.activeSelf)
 			{

@@ -223,7 +223,6 @@ public class MotoMove : MonoBehaviour
 	Quaternion FindRotation (float angle)
 	{
 		//поворот            
-		Quaternion qua;
 		Vector3 t = GOMain.transform.position;
 		Vector3 d = TargetPos - t;
 		Quaternion q = Quaternion.LookRotation (d); // указатель на цель движения, север, север, курс, крен с выравниванием к горизонтали
@@ -233,8 +232,7 @@ public class MotoMove : MonoBehaviour
 		t0.z = GOMain.transform.rotation.eulerAngles.z + angle * 100;
 
 		// Rotation is limited to 2 degrees per physics step.
-		qua = Quaternion.RotateTowards (GOMain.transform.rotation, Quaternion.Euler (t0), 2f);
-		return qua;	
+		return Quaternion.RotateTowards (GOMain.transform.rotation, Quaternion.Euler (t0), 2f);
 	}
 
     public void ColorSet(int val)
